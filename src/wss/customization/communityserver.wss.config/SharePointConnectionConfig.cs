@@ -37,7 +37,7 @@ namespace CommunityServer.Wss.Config
             set { _serviceUrl = value; }
         }
 
-        public System.Net.NetworkCredential ProxyUser
+        public NetworkCredential ProxyUser
         {
             get { return _proxyUser; }
             set { _proxyUser = value; }
@@ -46,7 +46,7 @@ namespace CommunityServer.Wss.Config
         public static SharePointConnectionConfig Get()
         {
             var config = new SharePointConnectionConfig();
-            NameValueCollection connectionConfig = (NameValueCollection)System.Configuration.ConfigurationManager.GetSection("SharePointConnection");
+            NameValueCollection connectionConfig = (NameValueCollection)ConfigurationManager.GetSection("SharePointConnection");
 
             if (!string.IsNullOrEmpty(connectionConfig["ServiceUrl"]))
                 config.ServiceUrl = connectionConfig["ServiceUrl"];
